@@ -87,7 +87,7 @@ namespace SOLTENIA
 					tdde.Clear();
 
                     XmlNode xmlNode = tdde.DocValue.SelectSingleNode("BelmevelSecrets");
-                    Decrypt = xmlNode.InnerXml;
+                    Decrypt = xmlNode.InnerText;
                     
 					return Decrypt;
 					

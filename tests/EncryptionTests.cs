@@ -29,4 +29,10 @@ public class EncryptionTests
         Assert.NotEqual(cipher, control.EncryptString("hello!", ""));
         Assert.Equal("<BELMEVELClass><MethodName>EncryptString</MethodName><ErrorMessage>No Source String Provided</ErrorMessage></BELMEVELClass>", control.EncryptString(null, ""));
     }
+
+    [Fact]
+    public void EncryptStringThenDecryptStringGivesTheTextBack()
+    {
+        Assert.Equal("hello <world>", control.DecryptString(control.EncryptString("hello <world>", ""), ""));
+    }
 }
