@@ -11,8 +11,10 @@ public class StandInServerCollection : ICollectionFixture<StandInServerFixture>
 public class StandInServerFixture : IDisposable
 {
     public const string WorkflowServices = "http://127.0.0.1:18480/SWS/";
+    public const string HarmonyApi = "http://127.0.0.1:18480/HarmonyApi/";
+    public const string HarmonyDb = "net.tcp://127.0.0.1:18481/HarmonyDbService";
 
-    private readonly Server server = Server.Start(18480);
+    private readonly Server server = Server.Start(18480, 18481);
 
     public void Dispose()
     {

@@ -1,12 +1,13 @@
 // Stand-in server for what the control requests over the network and can't be had here: the
-// workflow-services REST endpoints, served from workflows.xml beside it. It listens on 127.0.0.1 only.
-// Start: StandInServer.exe [httpPort] (8480 when not given); the workflow services are then at
-// http://127.0.0.1:<httpPort>/SWS/.
+// workflow-services REST endpoints, served from workflows.xml beside it, the Harmony API's answer and
+// the Harmony DB service over net.tcp. It listens on 127.0.0.1 only.
+// Start: StandInServer.exe [httpPort] [netTcpPort] (8480 and 8481 when not given).
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.ServiceModel;
 using System.Text;
 using System.Threading;
 using System.Xml;
@@ -20,30 +21,40 @@ namespace StandInServer
         private static readonly XNamespace Arrays = "http://schemas.microsoft.com/2003/10/Serialization/Arrays";
         private static readonly string[] Verbs = { "GetAllWorkflows", "GetWorkflowsOperations", "GetWorkflowOperations", "GetParameters" };
 
+        public const string Version = "1.0.0";
+
         private readonly HttpListener listener = new HttpListener();
+        private ServiceHost harmonyDb;
         private readonly XElement workflows = XElement.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "workflows.xml"));
 
         public static void Main(string[] args)
         {
             int httpPort = args.Length > 0 ? int.Parse(args[0]) : 8480;
-            using (Start(httpPort))
+            int netTcpPort = args.Length > 1 ? int.Parse(args[1]) : 8481;
+            using (Start(httpPort, netTcpPort))
             {
                 Console.WriteLine("Workflow services at http://127.0.0.1:{0}/SWS/", httpPort);
+                Console.WriteLine("Harmony API at http://127.0.0.1:{0}/HarmonyApi/", httpPort);
+                Console.WriteLine("Harmony DB service at net.tcp://127.0.0.1:{0}/HarmonyDbService", netTcpPort);
                 Thread.Sleep(Timeout.Infinite);
             }
         }
 
-        public static Server Start(int httpPort)
+        public static Server Start(int httpPort, int netTcpPort)
         {
             Server server = new Server();
             server.listener.Prefixes.Add(string.Format("http://127.0.0.1:{0}/", httpPort));
             server.listener.Start();
             new Thread(server.Serve) { IsBackground = true }.Start();
+            server.harmonyDb = new ServiceHost(typeof(HarmonyDbService));
+            server.harmonyDb.AddServiceEndpoint(typeof(IHarmonyDbService), new NetTcpBinding(SecurityMode.None), string.Format("net.tcp://127.0.0.1:{0}/HarmonyDbService", netTcpPort));
+            server.harmonyDb.Open();
             return server;
         }
 
         public void Dispose()
         {
+            harmonyDb.Close();
             listener.Stop();
             listener.Close();
         }
@@ -68,6 +79,8 @@ namespace StandInServer
             {
                 if (path.StartsWith("/SWS/"))
                     text = WorkflowServices(path.Substring(5).Split('/').Select(Uri.UnescapeDataString).ToArray(), context.Request.QueryString["Parameters"]).ToString();
+                else if (path.StartsWith("/HarmonyApi/"))
+                    text = "Harmony API stand-in " + Version;
                 else
                 {
                     context.Response.StatusCode = 404;
@@ -148,6 +161,22 @@ namespace StandInServer
         private static XElement List(IEnumerable<string> items)
         {
             return new XElement(Host + "BELMEVELListOutput", new XElement(Host + "ListOutput", new XAttribute(XNamespace.Xmlns + "a", Arrays), items.Select(item => new XElement(Arrays + "string", item))));
+        }
+    }
+
+    // The one operation of the Harmony DB service's contract that the control calls.
+    [ServiceContract(Name = "ISYSPROHarmonyDBService", Namespace = "http://tempuri.org/")]
+    public interface IHarmonyDbService
+    {
+        [OperationContract(Action = "http://tempuri.org/ISYSPROHarmonyDBService/GetServiceVersion", ReplyAction = "http://tempuri.org/ISYSPROHarmonyDBService/GetServiceVersionResponse")]
+        string GetServiceVersion();
+    }
+
+    public class HarmonyDbService : IHarmonyDbService
+    {
+        public string GetServiceVersion()
+        {
+            return Server.Version;
         }
     }
 }
