@@ -926,7 +926,7 @@ namespace SOLTENIA
         {
             string urlResult = string.Empty;
             string returnResult = string.Empty;
-            string googleUrl = string.Format("https://maps.googleapis.com/maps/api/geocode/xml?address={0}&key={1}", nearLocation, apiKey);
+            string googleUrl = string.Format(System.Configuration.ConfigurationManager.AppSettings["GeocodingAddress"] ?? "https://maps.googleapis.com/maps/api/geocode/xml?address={0}&key={1}", nearLocation, apiKey);
 
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(googleUrl);
             request.UserAgent = "Mozilla/5.0 (Windows NT 6.1; WOW64) AppleWebKit/535.2 (KHTML, like Gecko) Chrome/15.0.874.121 Safari/535.2";

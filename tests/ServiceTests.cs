@@ -1,4 +1,5 @@
 using System.Net;
+using System.Xml.Linq;
 using SOLTENIA;
 using Xunit;
 
@@ -33,5 +34,20 @@ public class ServiceTests
     {
         Assert.Equal("Harmony API stand-in " + StandInServer.Server.Version, control.TestHrmApiService(StandInServerFixture.HarmonyApi, ""));
         Assert.Matches("^<ERROR>.*refused.*</ERROR>$", control.TestHrmApiService("http://127.0.0.1:1/HarmonyApi/", ""));
+    }
+
+    [Fact]
+    public void FindGeoAddressesGivesAKnownPlacesCoordinatesAndTheErrorForAnUnknownAddress()
+    {
+        XElement found = XElement.Parse(control.FindGeoAddresses("1 Station Square, Millbrook", "KEY"));
+        Assert.Equal("OK", (string)found.Element("status"));
+        XElement result = Assert.Single(found.Elements("result"));
+        Assert.Equal("1 Station Square, Millbrook, 2001, Testland", (string)result.Element("formatted_address"));
+        Assert.Equal("-26.2041", (string)result.Element("geometry").Element("location").Element("lat"));
+        Assert.Equal("28.0473", (string)result.Element("geometry").Element("location").Element("lng"));
+
+        XElement error = XElement.Parse(control.FindGeoAddresses("Nowhere", "KEY"));
+        Assert.Equal("ERROR", error.Name);
+        Assert.Equal("ZERO_RESULTS", (string)error.Element("GeocodeResponse").Element("status"));
     }
 }

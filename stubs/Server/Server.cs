@@ -1,6 +1,7 @@
 // Stand-in server for what the control requests over the network and can't be had here: the
-// workflow-services REST endpoints, served from workflows.xml beside it, the Harmony API's answer and
-// the Harmony DB service over net.tcp. It listens on 127.0.0.1 only.
+// workflow-services REST endpoints, served from workflows.xml beside it, a geocoder answering from
+// places.xml beside it, the Harmony API's answer and the Harmony DB service over net.tcp. It listens
+// on 127.0.0.1 only.
 // Start: StandInServer.exe [httpPort] [netTcpPort] (8480 and 8481 when not given).
 using System;
 using System.Collections.Generic;
@@ -26,6 +27,7 @@ namespace StandInServer
         private readonly HttpListener listener = new HttpListener();
         private ServiceHost harmonyDb;
         private readonly XElement workflows = XElement.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "workflows.xml"));
+        private readonly XElement places = XElement.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "places.xml"));
 
         public static void Main(string[] args)
         {
@@ -34,6 +36,7 @@ namespace StandInServer
             using (Start(httpPort, netTcpPort))
             {
                 Console.WriteLine("Workflow services at http://127.0.0.1:{0}/SWS/", httpPort);
+                Console.WriteLine("Geocoder at http://127.0.0.1:{0}/maps/api/geocode/xml", httpPort);
                 Console.WriteLine("Harmony API at http://127.0.0.1:{0}/HarmonyApi/", httpPort);
                 Console.WriteLine("Harmony DB service at net.tcp://127.0.0.1:{0}/HarmonyDbService", netTcpPort);
                 Thread.Sleep(Timeout.Infinite);
@@ -79,6 +82,8 @@ namespace StandInServer
             {
                 if (path.StartsWith("/SWS/"))
                     text = WorkflowServices(path.Substring(5).Split('/').Select(Uri.UnescapeDataString).ToArray(), context.Request.QueryString["Parameters"]).ToString();
+                else if (path == "/maps/api/geocode/xml")
+                    text = Geocode(context.Request.QueryString["address"], context.Request.QueryString["key"]).ToString();
                 else if (path.StartsWith("/HarmonyApi/"))
                     text = "Harmony API stand-in " + Version;
                 else
@@ -146,6 +151,18 @@ namespace StandInServer
 
             Console.WriteLine("Message taken by {0}: {1}", Address(operation), string.Join(", ", variables.Elements().Select(variable => variable.Name.LocalName + "=" + variable.Value)));
             return Output(false, "Message taken by " + Address(operation) + ".");
+        }
+
+        // A GeocodeResponse of the places whose address holds the one asked for.
+        private XElement Geocode(string address, string key)
+        {
+            if (string.IsNullOrEmpty(key))
+                return new XElement("GeocodeResponse", new XElement("status", "REQUEST_DENIED"));
+            XElement[] matches = places.Elements().Where(place => !string.IsNullOrWhiteSpace(address) &&
+                ((string)place.Attribute("Address")).IndexOf(address.Trim(), StringComparison.OrdinalIgnoreCase) >= 0).ToArray();
+            return new XElement("GeocodeResponse", new XElement("status", matches.Length > 0 ? "OK" : "ZERO_RESULTS"), matches.Select(place => new XElement("result",
+                new XElement("formatted_address", (string)place.Attribute("Address")),
+                new XElement("geometry", new XElement("location", new XElement("lat", (string)place.Attribute("Lat")), new XElement("lng", (string)place.Attribute("Lng")))))));
         }
 
         private static string Address(XElement node)
