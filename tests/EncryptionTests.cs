@@ -15,9 +15,10 @@ public class EncryptionTests
     }
 
     [Fact]
-    public void DecryptVBScriptOfWhatIsNoCipherGivesTheErrorXml()
+    public void DecryptingWhatIsNoCipherGivesTheErrorXml()
     {
         Assert.StartsWith("<BELMEVELClass><MethodName>DecryptString</MethodName><ErrorMessage>", control.DecryptVBScript("AAAA", ""));
+        Assert.StartsWith("<BELMEVELClass><MethodName>DecryptString</MethodName><ErrorMessage>", control.DecryptString("AAAA", ""));
     }
 
     [Fact]
