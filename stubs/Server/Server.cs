@@ -145,8 +145,7 @@ namespace StandInServer
                 return Output(true, "The Parameters are not XML: " + ex.Message);
             }
             HashSet<string> known = new HashSet<string>(operation.Elements().Select(parameter => (string)parameter.Attribute("Name")));
-            string[] unknown = variables.Elements().Select(variable => variable.Name.LocalName).Where(name => !known.Contains(name)).ToArray();
-            if (variables.Name != "Variables" || unknown.Length > 0)
+            if (variables.Name != "Variables" || variables.Elements().Any(variable => !known.Contains(variable.Name.LocalName)))
                 return Output(true, string.Format("The message does not fit {0}: it takes Variables of {1}.", Address(operation), string.Join(", ", known)));
 
             Console.WriteLine("Message taken by {0}: {1}", Address(operation), string.Join(", ", variables.Elements().Select(variable => variable.Name.LocalName + "=" + variable.Value)));
