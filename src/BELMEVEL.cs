@@ -193,14 +193,14 @@ namespace SOLTENIA
                         }
                         else
                             xmlStringBuilder.Append("<![CDATA[No workflows found at " + BassAddress + " for Company " + CompanyCode + ".]]>");
+                        xmlStringBuilder.Append("<Successfull>" + "true" + "</Successfull>");
+                        xmlStringBuilder.Append("<Message>" + "List retieved successfully" + "</Message>");
                     }
                     else
                     {
                         xmlStringBuilder.Append("<Successfull>" + "false" + "</Successfull>");
                         xmlStringBuilder.Append("<Message>" + OutputDoc.SelectSingleNode("//NSItem:BELMEVELOutput/NSItem:Message", nameSpace).InnerText + "</Message>");
                     }
-                    xmlStringBuilder.Append("<Successfull>" + "true" + "</Successfull>");
-                    xmlStringBuilder.Append("<Message>" + "List retieved successfully" + "</Message>");
 
                 }
 

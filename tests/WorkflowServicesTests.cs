@@ -121,6 +121,8 @@ public class WorkflowServicesTests
     public void WhatTheServerDoesNotKnowOrCannotBeReachedGivesSuccessfullFalseAndWhy()
     {
         Assert.Equal("<GetSWSWorkflows><Successfull>false</Successfull><Message>Z was not found in the workflow definitions.</Message></GetSWSWorkflows>", control.SWSWorkflows(Base, "Z"));
+        Assert.Equal("<GetSWSWorkflowsOperations><Successfull>false</Successfull><Message>NOPE was not found in the workflow definitions.</Message></GetSWSWorkflowsOperations>",
+            control.SWSWorkflowsOperations(Base, "NOPE"));
         Assert.Equal("<GetSWSWorkflowOperations><Successfull>false</Successfull><Message>A/Shipping was not found in the workflow definitions.</Message></GetSWSWorkflowOperations>",
             control.SWSWorkflowOperations(Base, "A/Shipping"));
         Assert.Equal("<GetSWSOperationParameters><Successfull>false</Successfull><Message>A/SalesOrders/Ship was not found in the workflow definitions.</Message></GetSWSOperationParameters>",
