@@ -170,8 +170,9 @@ namespace SOLTENIA
                 Stream resultStream = webResp.GetResponseStream();
                 StreamReader sr = new StreamReader(resultStream, Encoding.Default);
                 XmlDocument OutputDoc = new XmlDocument();
-                OutputDoc.LoadXml(sr.ReadToEnd());
+                string responseText = sr.ReadToEnd();
                 webResp.Close();
+                OutputDoc.LoadXml(responseText);
 
                 //Define xml name space to search nodes.
                 XmlNamespaceManager nameSpace = new XmlNamespaceManager(OutputDoc.NameTable);
@@ -235,8 +236,9 @@ namespace SOLTENIA
                 Stream resultStream = webResp.GetResponseStream();
                 StreamReader sr = new StreamReader(resultStream, Encoding.Default);
                 XmlDocument OutputDoc = new XmlDocument();
-                OutputDoc.LoadXml(sr.ReadToEnd());
+                string responseText = sr.ReadToEnd();
                 webResp.Close();
+                OutputDoc.LoadXml(responseText);
 
                 //Define xml name space to search nodes.
                 XmlNamespaceManager nameSpace = new XmlNamespaceManager(OutputDoc.NameTable);
@@ -306,8 +308,9 @@ namespace SOLTENIA
                     Stream resultStream = webResp.GetResponseStream();
                     StreamReader sr = new StreamReader(resultStream, Encoding.Default);
                     XmlDocument OutputDoc = new XmlDocument();
-                    OutputDoc.LoadXml(sr.ReadToEnd());
+                    string responseText = sr.ReadToEnd();
                     webResp.Close();
+                    OutputDoc.LoadXml(responseText);
 
                     //Define xml name space to search nodes.
                     XmlNamespaceManager nameSpace = new XmlNamespaceManager(OutputDoc.NameTable);
@@ -371,8 +374,9 @@ namespace SOLTENIA
                 Stream resultStream = webResp.GetResponseStream();
                 StreamReader sr = new StreamReader(resultStream, Encoding.Default);
                 XmlDocument OutputDoc = new XmlDocument();
-                OutputDoc.LoadXml(sr.ReadToEnd());
+                string responseText = sr.ReadToEnd();
                 webResp.Close();
+                OutputDoc.LoadXml(responseText);
 
                 //Define xml name space to search nodes.
                 XmlNamespaceManager nameSpace = new XmlNamespaceManager(OutputDoc.NameTable);
@@ -436,8 +440,9 @@ namespace SOLTENIA
                 Stream resultStream = webResp.GetResponseStream();
                 StreamReader sr = new StreamReader(resultStream, Encoding.Default);
                 XmlDocument OutputDoc = new XmlDocument();
-                OutputDoc.LoadXml(sr.ReadToEnd());
+                string responseText = sr.ReadToEnd();
                 webResp.Close();
+                OutputDoc.LoadXml(responseText);
 
                 //Define xml name space to search nodes.
                 XmlNamespaceManager nameSpace = new XmlNamespaceManager(OutputDoc.NameTable);
@@ -507,8 +512,9 @@ namespace SOLTENIA
                 Stream resultStream = webResp.GetResponseStream();
                 StreamReader sr = new StreamReader(resultStream, Encoding.Default);
                 XmlDocument OutputDoc = new XmlDocument();
-                OutputDoc.LoadXml(sr.ReadToEnd());
+                string responseText = sr.ReadToEnd();
                 webResp.Close();
+                OutputDoc.LoadXml(responseText);
 
                 //Define xml name space to search nodes.
                 XmlNamespaceManager nameSpace = new XmlNamespaceManager(OutputDoc.NameTable);
@@ -578,8 +584,9 @@ namespace SOLTENIA
                 Stream resultStream = webResp.GetResponseStream();
                 StreamReader sr = new StreamReader(resultStream, Encoding.Default);
                 XmlDocument OutputDoc = new XmlDocument();
-                OutputDoc.LoadXml(sr.ReadToEnd());
+                string responseText = sr.ReadToEnd();
                 webResp.Close();
+                OutputDoc.LoadXml(responseText);
 
                 //Define xml name space to search nodes.
                 XmlNamespaceManager nameSpace = new XmlNamespaceManager(OutputDoc.NameTable);
@@ -647,8 +654,9 @@ namespace SOLTENIA
                 Stream resultStream = webResp.GetResponseStream();
                 StreamReader sr = new StreamReader(resultStream, Encoding.Default);
                 XmlDocument OutputDoc = new XmlDocument();
-                OutputDoc.LoadXml(sr.ReadToEnd());
+                string responseText = sr.ReadToEnd();
                 webResp.Close();
+                OutputDoc.LoadXml(responseText);
 
                 //Define xml name space to search nodes.
                 XmlNamespaceManager nameSpace = new XmlNamespaceManager(OutputDoc.NameTable);
@@ -914,7 +922,9 @@ namespace SOLTENIA
                 binding.Security.Transport.ClientCredentialType = TcpClientCredentialType.None;
 
                 var client = new HarmonyDbService.BELMEVELHarmonyDBServiceClient(binding, new EndpointAddress(Parameter1));
-                return client.GetServiceVersion();
+                string version = client.GetServiceVersion();
+                client.Close();
+                return version;
             }
             catch (Exception ex)
             {
@@ -934,6 +944,7 @@ namespace SOLTENIA
             Stream resStream = response.GetResponseStream();
             StreamReader sr = new StreamReader(resStream);
             string sreader = sr.ReadToEnd();
+            response.Close();
 
             try
             {
