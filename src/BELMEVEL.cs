@@ -728,6 +728,9 @@ namespace SOLTENIA
                 XmlDocument xmlDocument = new XmlDocument();
                 xmlDocument.LoadXml(settings);
 
+                if (xmlDocument.SelectSingleNode("/BELMEVELClass/ErrorMessage") != null)
+                    throw new System.Exception(xmlDocument.SelectSingleNode("/BELMEVELClass/ErrorMessage").InnerText);
+
                 if (xmlDocument.SelectSingleNode("//CompanySettings/ServiceSettings/RestAddress") == null)
                     throw new System.Exception(String.Format("The Service Base Address for current company has not been configured. Please configure using the SWS Administrator and try again.", CompanyCode));
 
