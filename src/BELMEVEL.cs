@@ -1079,7 +1079,7 @@ namespace SOLTENIA
             try
             {
                 StringBuilder hex = new StringBuilder("");
-                foreach (char c in asciiString)
+                foreach (byte c in Encoding.UTF8.GetBytes(asciiString))
                 {
                     int tmp = c;
                     hex.Append(String.Format("{0:x2}", Convert.ToUInt32(tmp.ToString())));
@@ -1108,7 +1108,7 @@ namespace SOLTENIA
             {
 
                 byte[] _ByteInput = FromHex(SourceString);
-                string ConvertedFromHex = Encoding.ASCII.GetString(_ByteInput);
+                string ConvertedFromHex = Encoding.UTF8.GetString(_ByteInput);
                 return ConvertedFromHex;
             }
             catch (System.Exception ex)
@@ -1186,8 +1186,8 @@ namespace SOLTENIA
 
             public TripleDES AlgValue
             {
-                get { return Alg; }
-                set { Alg = value; }
+                get { return algValue; }
+                set { algValue = value; }
             }
 
             public void Clear()
