@@ -153,18 +153,18 @@ namespace SOLTENIA
             }
         }
 
-        public string SWSWorkflowsOperations(string BassAddress, string CompanyCode)
+        public string SWSWorkflowsOperations(string BaseAddress, string CompanyCode)
         {
             StringBuilder xmlStringBuilder = null;
 
             try
             {
                 xmlStringBuilder = new StringBuilder("<GetSWSWorkflowsOperations>");
-                if (!BassAddress.EndsWith("/"))
-                    BassAddress += "/";
+                if (!BaseAddress.EndsWith("/"))
+                    BaseAddress += "/";
 
                 //Request the workflows and their operations of the company from the SWS server instance referenced through BaseAddress.
-                WebRequest webReq = WebRequest.Create(BassAddress + CompanyCode + "/GetWorkflowsOperations");
+                WebRequest webReq = WebRequest.Create(BaseAddress + CompanyCode + "/GetWorkflowsOperations");
                 webReq.Method = "GET";
                 WebResponse webResp = webReq.GetResponse();
                 Stream resultStream = webResp.GetResponseStream();
@@ -193,7 +193,7 @@ namespace SOLTENIA
                             xmlStringBuilder.Append(xmlCombineValues);
                         }
                         else
-                            xmlStringBuilder.Append("<![CDATA[No workflows found at " + BassAddress + " for Company " + CompanyCode + ".]]>");
+                            xmlStringBuilder.Append("<![CDATA[No workflows found at " + BaseAddress + " for Company " + CompanyCode + ".]]>");
                         xmlStringBuilder.Append("<Successfull>" + "true" + "</Successfull>");
                         xmlStringBuilder.Append("<Message>" + "List retieved successfully" + "</Message>");
                     }
