@@ -44,8 +44,8 @@ namespace SOLTENIA
 				    algorithm.IV = BELMEVELKeys.SYSDESIV; 
 				    TrippleDESDocumentEncryption tdde = new TrippleDESDocumentEncryption (Doc, algorithm);
                     tdde.Encrypt("BelmevelSecrets");
-                    XmlNodeList xmlNodeL = tdde.DocValue.GetElementsByTagName("CipherValue");                    
-                    return xmlNodeL.Item(0).InnerXml;
+                    XmlNodeList cipherValues = tdde.DocValue.GetElementsByTagName("CipherValue");                    
+                    return cipherValues.Item(0).InnerXml;
 			    }
                 else
                     return string.Format(Message, "EncryptString", "No Source String Provided");
@@ -836,17 +836,17 @@ namespace SOLTENIA
         {
             try
             {
-                StringBuilder Paramets = new StringBuilder();
+                StringBuilder xmlParameters = new StringBuilder();
                 if (AddVariables)
-                    Paramets.Append("<Variables>");
+                    xmlParameters.Append("<Variables>");
 
                 foreach (string parameter in Parameters)
-                    Paramets.Append("<" + parameter + ">{" + parameter + "}</" + parameter + ">");
+                    xmlParameters.Append("<" + parameter + ">{" + parameter + "}</" + parameter + ">");
 
                 if (AddVariables)
-                    Paramets.Append("</Variables>");
+                    xmlParameters.Append("</Variables>");
 
-                return Paramets.ToString();
+                return xmlParameters.ToString();
             }
             catch (System.Exception ex)
             {
@@ -872,11 +872,11 @@ namespace SOLTENIA
             try
             {
                 string belmevelError = string.Empty;
-                var srsSrvrName = new SYSPROSRSServer.SYSPROSRSServer_Class();
-                string srsSrvrNameTest = srsSrvrName.InitializeService(Parameter1, "");
-                if (srsSrvrNameTest.Contains("ERROR"))
+                var srsServer = new SYSPROSRSServer.SYSPROSRSServer_Class();
+                string srsServerTest = srsServer.InitializeService(Parameter1, "");
+                if (srsServerTest.Contains("ERROR"))
                 {
-                    return "<ERROR>" + srsSrvrNameTest.Substring(7) + "</ERROR>";
+                    return "<ERROR>" + srsServerTest.Substring(7) + "</ERROR>";
                 }
                 return belmevelError;
             }
@@ -999,8 +999,8 @@ namespace SOLTENIA
                     algorithm.IV = BELMEVELKeys.SYSDESIV;
                     TrippleDESDocumentEncryption tdde = new TrippleDESDocumentEncryption(Doc, algorithm);
                     tdde.Encrypt("BelmevelSecrets");
-                    XmlNodeList xmlNodeL = tdde.DocValue.GetElementsByTagName("CipherValue");
-                    return xmlNodeL.Item(0).InnerXml;
+                    XmlNodeList cipherValues = tdde.DocValue.GetElementsByTagName("CipherValue");
+                    return cipherValues.Item(0).InnerXml;
                 }
                 else
                     return string.Format(Message, "EncryptString", "No Source String Provided");
@@ -1074,12 +1074,12 @@ namespace SOLTENIA
                 throw ex;
             }
         }
-        private string ConvertToHex(string asciiString)
+        private string ConvertToHex(string SourceString)
         {
             try
             {
                 StringBuilder hex = new StringBuilder("");
-                foreach (byte c in Encoding.UTF8.GetBytes(asciiString))
+                foreach (byte c in Encoding.UTF8.GetBytes(SourceString))
                 {
                     int tmp = c;
                     hex.Append(String.Format("{0:x2}", Convert.ToUInt32(tmp.ToString())));
