@@ -9,7 +9,6 @@ using System.Text;
 using System.Net;
 
 using System.ServiceModel;
-using SOLTENIA;
 
 namespace SOLTENIA
 {
@@ -858,8 +857,7 @@ namespace SOLTENIA
         {
             try
             {
-                var urlResult = resolveAddress(Parameter1, Parameter2);
-                return urlResult;
+                return resolveAddress(Parameter1, Parameter2);
             }
             catch (Exception ex)
             {
@@ -891,8 +889,7 @@ namespace SOLTENIA
             try
             {
                 var webClient = new WebClient();
-                string result = webClient.DownloadString(Parameter1);
-                return result;
+                return webClient.DownloadString(Parameter1);
             }
             catch (Exception ex)
             {
@@ -909,7 +906,7 @@ namespace SOLTENIA
                 // Defaults
                 binding.MaxBufferPoolSize = 524288;
                 binding.MaxBufferSize = Int32.MaxValue;
-                binding.MaxReceivedMessageSize = 2147483647;
+                binding.MaxReceivedMessageSize = Int32.MaxValue;
                 binding.CloseTimeout = new TimeSpan(10, 0, 0, 0);
                 binding.SendTimeout = new TimeSpan(10, 0, 0, 0);
                 binding.OpenTimeout = new TimeSpan(10, 0, 0, 0);
@@ -946,13 +943,11 @@ namespace SOLTENIA
             HttpWebResponse response = (HttpWebResponse)request.GetResponse();
             Stream resStream = response.GetResponseStream();
             StreamReader sr = new StreamReader(resStream);
-            string sreader = sr.ReadToEnd();
+            urlResult = sr.ReadToEnd();
             response.Close();
 
             try
             {
-                urlResult = sreader;
-
                 //Check for the status code to see if data was returned                
                 XmlReader reader = XmlReader.Create(new StringReader(urlResult));
                 while (reader.Read())
@@ -1081,8 +1076,7 @@ namespace SOLTENIA
                 StringBuilder hex = new StringBuilder("");
                 foreach (byte c in Encoding.UTF8.GetBytes(SourceString))
                 {
-                    int tmp = c;
-                    hex.Append(String.Format("{0:x2}", Convert.ToUInt32(tmp.ToString())));
+                    hex.Append(String.Format("{0:x2}", c));
                 }
 
                 return hex.ToString().ToUpper();
@@ -1107,9 +1101,7 @@ namespace SOLTENIA
             try
             {
 
-                byte[] _ByteInput = FromHex(SourceString);
-                string ConvertedFromHex = Encoding.UTF8.GetString(_ByteInput);
-                return ConvertedFromHex;
+                return Encoding.UTF8.GetString(FromHex(SourceString));
             }
             catch (System.Exception ex)
             {
@@ -1163,7 +1155,6 @@ namespace SOLTENIA
             protected XmlDocument docValue;
             protected TripleDES algValue;
             public XmlDocument Doc;
-            private TripleDES Alg;
 
             public TrippleDESDocumentEncryption(XmlDocument Doc, TripleDES Key)
             {
