@@ -257,10 +257,10 @@ namespace SOLTENIA
                 else
                 {
                     //Extract the list of workflows from the XML retured from BELMEVEL.
-                    XmlNodeList listOperations = OutputDoc.SelectNodes("//NSItem:BELMEVELListOutput/NSItem:ListOutput/WFItem:string", nameSpace);
-                    if (listOperations.Count > 0)
+                    XmlNodeList listWorkflows = OutputDoc.SelectNodes("//NSItem:BELMEVELListOutput/NSItem:ListOutput/WFItem:string", nameSpace);
+                    if (listWorkflows.Count > 0)
                     {
-                        foreach (XmlNode node in listOperations)
+                        foreach (XmlNode node in listWorkflows)
                             xmlStringBuilder.Append(string.Format("<SWSWorkflow><![CDATA[{0}]]></SWSWorkflow>", node.InnerText));
                     }
                     else
@@ -394,10 +394,10 @@ namespace SOLTENIA
                 else
                 {
                     //Extract the list of parameters from the XML retured from BELMEVEL.
-                    XmlNodeList listOperations = OutputDoc.SelectNodes("//NSItem:BELMEVELListOutput/NSItem:ListOutput/WFItem:string", nameSpace);
-                    if (listOperations.Count > 0)
+                    XmlNodeList listParameters = OutputDoc.SelectNodes("//NSItem:BELMEVELListOutput/NSItem:ListOutput/WFItem:string", nameSpace);
+                    if (listParameters.Count > 0)
                     {
-                        foreach (XmlNode node in listOperations)
+                        foreach (XmlNode node in listParameters)
                             xmlStringBuilder.Append(string.Format("<SWSOperationParameter><![CDATA[{0}]]></SWSOperationParameter>", node.InnerText));
                     }
                     else
@@ -460,12 +460,12 @@ namespace SOLTENIA
                 else
                 {
                     //Extract the list of parameters from the XML retured from BELMEVEL.
-                    XmlNodeList listOperations = OutputDoc.SelectNodes("//NSItem:BELMEVELListOutput/NSItem:ListOutput/WFItem:string", nameSpace);
-                    if (listOperations.Count > 0)
+                    XmlNodeList listParameters = OutputDoc.SelectNodes("//NSItem:BELMEVELListOutput/NSItem:ListOutput/WFItem:string", nameSpace);
+                    if (listParameters.Count > 0)
                     {
                         //Create a list of parmas names
                         List<string> Parameters = new List<string>();
-                        foreach (XmlNode node in listOperations)
+                        foreach (XmlNode node in listParameters)
                             Parameters.Add(node.InnerText);
 
                         //Build the rest address. The base address is formatted to {base address}/{operation name}
@@ -532,12 +532,12 @@ namespace SOLTENIA
                 else
                 {
                     //Extract the list of parameters from the XML retured from BELMEVEL.
-                    XmlNodeList listOperations = OutputDoc.SelectNodes("//NSItem:BELMEVELListOutput/NSItem:ListOutput/WFItem:string", nameSpace);
-                    if (listOperations.Count > 0)
+                    XmlNodeList listParameters = OutputDoc.SelectNodes("//NSItem:BELMEVELListOutput/NSItem:ListOutput/WFItem:string", nameSpace);
+                    if (listParameters.Count > 0)
                     {
                         //Create a list of parmas names
                         List<string> Parameters = new List<string>();
-                        foreach (XmlNode node in listOperations)
+                        foreach (XmlNode node in listParameters)
                             Parameters.Add(node.InnerText);
 
                         //Build the VBScript. The base address is formatted to {base address}/{operation name}
@@ -604,12 +604,12 @@ namespace SOLTENIA
                 else
                 {
                     //Extract the list of parameters from the XML retured from BELMEVEL.
-                    XmlNodeList listOperations = OutputDoc.SelectNodes("//NSItem:BELMEVELListOutput/NSItem:ListOutput/WFItem:string", nameSpace);
-                    if (listOperations.Count > 0)
+                    XmlNodeList listParameters = OutputDoc.SelectNodes("//NSItem:BELMEVELListOutput/NSItem:ListOutput/WFItem:string", nameSpace);
+                    if (listParameters.Count > 0)
                     {
                         //Create a list of parmas names
                         List<string> Parameters = new List<string>();
-                        foreach (XmlNode node in listOperations)
+                        foreach (XmlNode node in listParameters)
                             Parameters.Add(node.InnerText);
 
                         //Build the VBScript. The base address is formatted to {base address}/{operation name}
